@@ -58,6 +58,7 @@ namespace CytaZo.Barracuda {
 			int id;
 			while( i.MoveNext() ) {
 				Int32.TryParse( ( i.Current as XmlLinkedNode ).InnerText, out id );
+				_tracks.Add( Library.tracks[id] );
 			}
 		}
 	}
