@@ -25,6 +25,10 @@ namespace Barracuda2.Tests
             Assert.Equal("C:/Music/Blue Sky.mp3", track.NonUriLocation);
             Assert.Equal("Blue Sky", track.ToString());
 
+            track.Deserialize("<dict><key>Name</key><string>Me+You</string>"
+                + "<key>Location</key><string>file://localhost/C:/Music/Me+You.mp3</string></dict>");
+            Assert.Equal(new[] { "Me+You", "Me+You", "C:/Music/Me+You.mp3" }, new[] { track.name, track.ToString(), track.NonUriLocation });
+
             track.Deserialize("<dict><key>Track ID</key><integer>x</integer></dict>");
             Assert.Equal(0, track.trackId);
         }

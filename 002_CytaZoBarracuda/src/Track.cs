@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Xml;	// for XmlDocument
-using System.Web;	// for Uri encoding
 using System.Runtime.Serialization;	// for [DataContract]
 
 namespace CytaZo.Barracuda {
@@ -151,21 +150,19 @@ namespace CytaZo.Barracuda {
 						Int32.TryParse( value, out _trackId );
 						break;
 					case "Name":
-						// UrlDecode also turns '+' into a space, so a literal plus sign in a text
-						// field does not survive.
-						_name = HttpUtility.UrlDecode( value );
+						_name = Uri.UnescapeDataString( value );
 						break;
 					case "Genre":
-						_genre = HttpUtility.UrlDecode( value );
+						_genre = Uri.UnescapeDataString( value );
 						break;
 					case "Artist":
-						_artist = HttpUtility.UrlDecode( value );
+						_artist = Uri.UnescapeDataString( value );
 						break;
 					case "Album":
-						_album = HttpUtility.UrlDecode( value );
+						_album = Uri.UnescapeDataString( value );
 						break;
 					case "Kind":
-						_kind = HttpUtility.UrlDecode( value );
+						_kind = Uri.UnescapeDataString( value );
 						break;
 					case "Size":
 						Int32.TryParse( value, out _size );
@@ -195,11 +192,11 @@ namespace CytaZo.Barracuda {
 						_persistentId = value;
 						break;
 					case "Track Type":
-						_trackType = HttpUtility.UrlDecode( value );
+						_trackType = Uri.UnescapeDataString( value );
 						break;
 					case "Location":
 						// The stored location is already decoded, so "%20" becomes a space here.
-						_location = HttpUtility.UrlDecode( value );
+						_location = Uri.UnescapeDataString( value );
 						break;
 				}
 			}
