@@ -205,9 +205,7 @@ namespace CytaZo.Barracuda {
 		public String NonUriLocation
 		{
 			get {
-				String location = this.location.Replace( "file://localhost/", String.Empty );
-
-				return location;
+				return this.location.Replace( "file://localhost/", String.Empty );
 			}
 		}
 		/// <summary>
